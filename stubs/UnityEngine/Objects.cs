@@ -71,6 +71,9 @@ namespace UnityEngine
             return copy;
         }
 
+        /// <summary>The components of type T on active objects.</summary>
+        public static T[] FindObjectsOfType<T>() where T : Object => Engine.components.OfType<T>().Where(c => !((Component)(Object)c).destroyed && ((Component)(Object)c).gameObject.activeInHierarchy).ToArray();
+
         /// <summary>Removes the object at the end of the frame.</summary>
         public static void Destroy(Object obj) => Engine.doomed.Add(obj);
 
