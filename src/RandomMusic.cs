@@ -46,6 +46,7 @@ public class RandomMusic : MonoBehaviour
                     break;
                 }
             }
+            Podschet = false;
         }
         else {
             if(Igraet == false) {

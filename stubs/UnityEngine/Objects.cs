@@ -117,6 +117,9 @@ namespace UnityEngine
             foreach (var child in transform.children) child.gameObject.SetActiveRecursively(state);
         }
 
+        /// <summary>An active object with that name, or null.</summary>
+        public static GameObject Find(string name) => Engine.objects.FirstOrDefault(o => o.name == name && o.activeInHierarchy);
+
         /// <summary>An active object with that tag, or null.</summary>
         public static GameObject FindGameObjectWithTag(string tag) => Engine.objects.FirstOrDefault(o => o.tag == tag && o.activeInHierarchy);
     }
