@@ -103,10 +103,11 @@ public class UpravlenieFonarikom : MonoBehaviour {
         }
         else
         {
-            // With at most one touch, Act1 is set back to true here every frame. The Began check
-            // above still decides it for each new touch.
+            // With no touch, Act1 is set back to true; while one finger stays down, the Began check
+            // above decides it for that touch.
             Act2 = false;
-            Act1 = true;
+            if (Input.touchCount == 0)
+                Act1 = true;
         }
     }
 }
