@@ -127,8 +127,9 @@ public class FlashlightTests : Scene
         Assert.Same(f.ParentFonariku.transform, f.Fonarik.transform.parent);
         Assert.Equal(new Vector3(-0.195f, 0.08f, 0.031f), f.Fonarik.transform.localPosition);
         Assert.Equal(1, animator.GetLayerWeight(1));
-        Assert.True(animator.GetIKPositionWeight(AvatarIKGoal.RightHand) >= 1);
+        Assert.True(animator.GetIKPositionWeight(AvatarIKGoal.RightHand) >= 1 && animator.GetIKRotationWeight(AvatarIKGoal.RightHand) >= 1);
         Assert.Equal(f.Target.position, animator.GetIKPosition(AvatarIKGoal.RightHand));
+        Assert.True(f.Target.rotation == animator.GetIKRotation(AvatarIKGoal.RightHand));
 
         Touch(1500, 800, TouchPhase.Began);
         Touch(1450, 800);

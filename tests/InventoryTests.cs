@@ -6,13 +6,6 @@ using Xunit;
 
 public class InventoryTests : Scene
 {
-    static GameObject Go(bool active = true)
-    {
-        var go = new GameObject();
-        go.SetActive(active);
-        return go;
-    }
-
     /// <summary>The player with an empty 20-slot strip and a pistol prefab with its HUD parts.</summary>
     PodborItems Player()
     {

@@ -205,8 +205,6 @@ public class MenuTests : Scene
         Assert.True(Alpha(p.Button1) <= 50 && Alpha(p.Button2) >= 250);
     }
 
-    static AudioClip Clip(string name, float seconds) => AudioClip.Create(name, (int)(seconds * 1000), 1, 1000, false);
-
     RandomMusic Music(params AudioClip[] clips)
     {
         var m = Make<RandomMusic>("Camera");

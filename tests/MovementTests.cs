@@ -199,7 +199,7 @@ public class MovementTests : Scene
         var source = Add<AudioSource>(s);
         (s.transform.position, s.transform.rotation) = (new Vector3(0, 0.05f, 0), Quaternion.Euler(90, 0, 0));
         (s._animator, s.slider) = (Make<Animator>(), Make<Slider>());
-        (s.slider.value, s.Doska, s.Kover, s.Lestnica, s.Plitka, s.Zemlja, s.Parket) = (0.5f, C("d"), C("k"), C("l"), C("p"), C("z"), C("pa"));
+        (s.slider.value, s.Doska, s.Kover, s.Lestnica, s.Plitka, s.Zemlja, s.Parket) = (0.5f, Clip("d"), Clip("k"), Clip("l"), Clip("p"), Clip("z"), Clip("pa"));
         s._animator.SetFloat("speed", 6);
         var floor = Box("Floor", new Vector3(0, -0.5f, 0), new Vector3(10, 1, 10));
         var plays = 0;
@@ -219,6 +219,4 @@ public class MovementTests : Scene
             }
         }
     }
-
-    static AudioClip C(string name) => AudioClip.Create(name, 1, 1, 1, false);
 }

@@ -16,6 +16,17 @@ public abstract class Scene
         return go.AddComponent<T>();
     }
 
+    /// <summary>A bare object, inactive if asked, under parent if one is given.</summary>
+    protected static GameObject Go(bool active = true, Component parent = null)
+    {
+        var go = new GameObject();
+        if (parent != null) go.transform.parent = parent.transform;
+        go.SetActive(active);
+        return go;
+    }
+
+    protected static AudioClip Clip(string name, float seconds = 1) => AudioClip.Create(name, (int)(seconds * 1000), 1, 1000, false);
+
     protected static T Add<T>(Component on) where T : Component, new() => on.gameObject.AddComponent<T>();
 
     protected static void Run(int frames, float deltaTime = 0.02f) => Engine.Frames(frames, deltaTime);

@@ -6,14 +6,6 @@ using Xunit;
 
 public class WorldTests : Scene
 {
-    static GameObject Go(bool active = true, Component parent = null)
-    {
-        var go = new GameObject();
-        if (parent != null) go.transform.parent = parent.transform;
-        go.SetActive(active);
-        return go;
-    }
-
     static T Trigger<T>(float x) where T : Component, new()
     {
         var t = Make<T>("Trigger");
@@ -32,11 +24,9 @@ public class WorldTests : Scene
         Add<AudioSource>(p);
         Add<DontDestroy>(p);
         (p.ChernyiPerexod, p.DoorLocked) = (Go(false, p), Go(false, p));
-        (p.OpenDoor, p.DoorZakryvanie, p.LestnicaSpusk, p.DoorClosedSound) = (C("open"), C("close"), C("stairs"), C("locked"));
+        (p.OpenDoor, p.DoorZakryvanie, p.LestnicaSpusk, p.DoorClosedSound) = (Clip("open"), Clip("close"), Clip("stairs"), Clip("locked"));
         return p;
     }
-
-    static AudioClip C(string name) => AudioClip.Create(name, 1, 1, 1, false);
 
     DoorTrigger Door(bool open)
     {
