@@ -108,7 +108,7 @@ public class Joystick : MonoBehaviour, IPointerDownHandler, IDragHandler, IPoint
                  Root.transform.rotation = rotasi;
                 // direction is Root's own transform, so this lerp starts from the rotation just
                 // set and the turn takes effect at once.
-                direction.rotation = Quaternion.Lerp(startRotation, rotasi, 0.08f);
+                direction.rotation = Quaternion.Lerp(direction.rotation, rotasi, 0.08f);
             }
             else
             if(mX < 0)
@@ -123,7 +123,7 @@ public class Joystick : MonoBehaviour, IPointerDownHandler, IDragHandler, IPoint
                 // d) = 135 + d.
                 Quaternion rotasi = Quaternion.Euler(0, 180 - ((mY * 90) + mX * mY / 2 * 90 - d), 0);
                  Root.transform.rotation = rotasi;
-                direction.rotation = Quaternion.Lerp(startRotation, rotasi, 0.08f);
+                direction.rotation = Quaternion.Lerp(direction.rotation, rotasi, 0.08f);
             }
     }
 

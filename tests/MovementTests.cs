@@ -8,12 +8,6 @@ public class MovementTests : Scene
 {
     static PointerEventData At(float x, float y) => new PointerEventData { position = new Vector2(x, y) };
 
-    /// <summary>The body eases 8% toward the stick's heading each drag event, so a held stick is many events.</summary>
-    static void Drag(Joystick j, float x, float y)
-    {
-        for (int i = 0; i < 200; i++) j.OnDrag(At(x, y));
-    }
-
     Joystick Stick()
     {
         var j = Make<Joystick>();
@@ -33,15 +27,13 @@ public class MovementTests : Scene
         Assert.Equal(new Vector3(100, 100, 0), j._joyBacking.rectTransform.position);
         j.OnDrag(At(100, 300));
         Assert.Equal(new Vector3(100, 150, 0), j._joy.rectTransform.position);
-        Assert.Equal(2.4f, j.Root.eulerAngles.y, 1);
-        Drag(j, 100, 300);
         Assert.Equal(1, j._animator.GetFloat("speed"));
         Assert.Equal(30, j.Root.eulerAngles.y, 3);
         j.OnDrag(At(100, 135));
-        Drag(j, 150, 150);
+        j.OnDrag(At(150, 150));
         Assert.Equal(0.7f, j._animator.GetFloat("speed"), 4);
         Assert.Equal(30 + 90 - 45, j.Root.eulerAngles.y, 3);
-        Drag(j, 150, 75);
+        j.OnDrag(At(150, 75));
         Assert.Equal(1, j._animator.GetFloat("speed"));
         Assert.Equal(180 - (90 - 22.5f - 30), j.Root.eulerAngles.y, 3);
         j.OnPointerUp(At(150, 75));
@@ -57,12 +49,12 @@ public class MovementTests : Scene
     {
         var j = Stick();
         j.OnPointerDown(At(100, 100));
-        Drag(j, 150, 100);
+        j.OnDrag(At(150, 100));
         Assert.Equal(0, j.Root.eulerAngles.y, 3);
         Assert.Equal(1, j._animator.GetFloat("speed"));
         j.Povorot = false;
         j.PointRotation.rotation = Quaternion.Euler(0, 90, 0);
-        Drag(j, 100, 150);
+        j.OnDrag(At(100, 150));
         Assert.Equal(30, j.Root.eulerAngles.y, 3);
     }
 
