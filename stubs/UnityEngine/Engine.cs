@@ -46,7 +46,7 @@ namespace UnityEngine
             Triggers();
             Call("Update");
             foreach (var c in routines.ToList())
-                if (c.frame < frame && now >= c.resumeAt - 1e-5 && routines.Contains(c))
+                if (routines.Contains(c) && (c.frame < frame && now >= c.resumeAt - 1e-5 || !c.owner.gameObject.activeInHierarchy))
                     Step(c);
             Call("LateUpdate");
             Call("OnAnimatorIK");
