@@ -101,7 +101,6 @@ public class Joystick : MonoBehaviour, IPointerDownHandler, IDragHandler, IPoint
                     d = PointRotation.eulerAngles.y;
                 }
                 Transform direction = Root.transform;
-                Quaternion startRotation = Root.transform.rotation;
                 // For forward drags yaw = mY·90 − mX·mY·45 + d; full forward-right (1,1) gives d +
                 // 45.
                 Quaternion rotasi = Quaternion.Euler(0, mY * 90 - mX * mY / 2 * 90 + d, 0);
@@ -118,7 +117,6 @@ public class Joystick : MonoBehaviour, IPointerDownHandler, IDragHandler, IPoint
                     d = PointRotation.eulerAngles.y;
                 }
                 Transform direction = Root.transform;
-                Quaternion startRotation = Root.transform.rotation;
                 // Backward drags mirror round 180; full back-right (−1,1) gives 180 − (90 − 45 −
                 // d) = 135 + d.
                 Quaternion rotasi = Quaternion.Euler(0, 180 - ((mY * 90) + mX * mY / 2 * 90 - d), 0);

@@ -42,7 +42,6 @@ public class RandomMusic : MonoBehaviour
                 }
                 else
                 {
-                    Podschet = false;
                     break;
                 }
             }
