@@ -92,12 +92,15 @@ namespace UnityEngine
         }
 
         static bool Runs(MonoBehaviour c) => !c.destroyed && c.enabled && c.gameObject.activeInHierarchy;
+        static bool Called(MonoBehaviour c) => c.started && Runs(c);
+        /// <summary>The enabled colliders of active objects.</summary>
+        internal static List<Collider> Boxes() => components.OfType<Collider>().Where(c => c.enabled && !c.destroyed && c.gameObject.activeInHierarchy).ToList();
         static List<MonoBehaviour> Live() => components.OfType<MonoBehaviour>().Where(c => c.awoken).ToList();
 
         static void Call(string message)
         {
             foreach (var c in Live())
-                if (c.started && Runs(c)) Send(c, message);
+                if (Called(c)) Send(c, message);
         }
 
         static void Send(MonoBehaviour target, string message, Collider other = null)
@@ -129,7 +132,7 @@ namespace UnityEngine
         /// <summary>Sends OnTriggerEnter and OnTriggerExit to both objects of a pair of boxes, one of them a trigger, that start or stop overlapping.</summary>
         static void Triggers()
         {
-            var boxes = components.OfType<Collider>().Where(c => c.enabled && !c.destroyed && c.gameObject.activeInHierarchy).ToList();
+            var boxes = Boxes();
             var touching = new HashSet<(Collider, Collider)>();
             for (int i = 0; i < boxes.Count; i++)
                 for (int j = i + 1; j < boxes.Count; j++)
@@ -143,8 +146,8 @@ namespace UnityEngine
 
         static void Contact(Collider a, Collider b, string message)
         {
-            foreach (var c in a.gameObject.components.OfType<MonoBehaviour>().Where(m => m.started && Runs(m)).ToList()) Send(c, message, b);
-            foreach (var c in b.gameObject.components.OfType<MonoBehaviour>().Where(m => m.started && Runs(m)).ToList()) Send(c, message, a);
+            foreach (var c in a.gameObject.components.OfType<MonoBehaviour>().Where(Called).ToList()) Send(c, message, b);
+            foreach (var c in b.gameObject.components.OfType<MonoBehaviour>().Where(Called).ToList()) Send(c, message, a);
         }
 
         /// <summary>Pending destroys, then a pending level load: every root object not kept is destroyed.</summary>
@@ -287,7 +290,7 @@ namespace UnityEngine
         {
             hitInfo = default;
             var d = direction.normalized;
-            foreach (var box in Engine.components.OfType<Collider>().Where(c => c.enabled && !c.destroyed && c.gameObject.activeInHierarchy))
+            foreach (var box in Engine.Boxes())
             {
                 Vector3 centre = box.transform.position, half = box.Size() / 2;
                 float enter = 0, leave = float.MaxValue;

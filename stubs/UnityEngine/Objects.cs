@@ -72,7 +72,7 @@ namespace UnityEngine
         }
 
         /// <summary>The components of type T on active objects.</summary>
-        public static T[] FindObjectsOfType<T>() where T : Object => Engine.components.OfType<T>().Where(c => !((Component)(Object)c).destroyed && ((Component)(Object)c).gameObject.activeInHierarchy).ToArray();
+        public static T[] FindObjectsOfType<T>() where T : Object => Engine.components.Where(c => !c.destroyed && c.gameObject.activeInHierarchy).OfType<T>().ToArray();
 
         /// <summary>Removes the object at the end of the frame.</summary>
         public static void Destroy(Object obj) => Engine.doomed.Add(obj);
