@@ -9,8 +9,7 @@ public class MorganieSvetaSvechi : MonoBehaviour {
 
     void Update()
     {
-        // time is static, so every candle shares one timer. Only the first candle to update in
-        // each interval changes its light.
+        // Each candle keeps its own timer and re-rolls its light once per its own interval.
         if (Time.time - time >= timeInterval)
         {
             Svet = Random.Range(min, max);
@@ -18,5 +17,5 @@ public class MorganieSvetaSvechi : MonoBehaviour {
             time = Time.time;
         }
     }
-    public static float time = 0;
+    public float time = 0;
 }

@@ -201,19 +201,28 @@ public class FlashlightTests : Scene
     }
 
     [Fact]
-    public void Job19_CandleReRollsItsLightOnceAnInterval()
+    public void Job19_EachCandleReRollsItsOwnLightOnceItsInterval()
     {
-        var c = Make<MorganieSvetaSvechi>();
-        var light = Add<Light>(c);
-        (c.min, c.max) = (0.2f, 0.6f);
-        Run(3, 0.5f);
-        Assert.Equal(1, light.intensity);
-        Run(1, 0.5f);
-        var first = light.intensity;
-        Assert.InRange(first, 0.2f, 0.6f);
-        Run(3, 0.5f);
-        Assert.Equal(first, light.intensity);
-        Run(1, 0.5f);
-        Assert.NotEqual(first, light.intensity);
+        var ranges = new[] { (0.35f, 0.7f), (1.1f, 1.6f) };
+        var candles = new Light[2];
+        var rolls = new int[2];
+        for (int i = 0; i < 2; i++)
+        {
+            var c = Make<MorganieSvetaSvechi>();
+            (c.min, c.max, c.timeInterval) = (ranges[i].Item1, ranges[i].Item2, 0.75f);
+            candles[i] = Add<Light>(c);
+        }
+        for (int frame = 0; frame < 40; frame++)
+        {
+            var before = new[] { candles[0].intensity, candles[1].intensity };
+            Run(1, 0.1f);
+            for (int i = 0; i < 2; i++)
+                if (candles[i].intensity != before[i])
+                {
+                    rolls[i]++;
+                    Assert.InRange(candles[i].intensity, ranges[i].Item1, ranges[i].Item2);
+                }
+        }
+        Assert.Equal(new[] { 5, 5 }, rolls);
     }
 }
