@@ -11,8 +11,8 @@ public class SmenaResolution : MonoBehaviour {
     public Text text;
 
     void Start () {
-        // Picks the largest preset not wider than the screen. A width of exactly 320 or less
-        // matches no branch, so the list stays empty and no flag is set.
+        // Picks the largest preset not wider than the screen. A width under 320 matches no branch,
+        // so the list stays empty and no flag is set.
         if (Screen.width >= 2560)
             Act2560();
         else if (Screen.width >= 1920)
@@ -25,7 +25,7 @@ public class SmenaResolution : MonoBehaviour {
             Act800();
         else if (Screen.width >= 480)
             Act480();
-        else if (Screen.width > 320)
+        else if (Screen.width >= 320)
             Act320();
     }
 	

@@ -170,15 +170,16 @@ public class MenuTests : Scene
     }
 
     [Fact]
-    public void Job7_A320WideScreenBuildsNoList()
+    public void Job7_A320WideScreenGetsThe320Entry()
     {
-        Screen.SetResolution(320, 240, true);
+        Screen.SetResolution(320, 200, false);
         var r = Make<SmenaResolution>();
         (r.DD, r.text) = (Make<Dropdown>(), Make<Text>());
         Run(1);
-        Assert.Empty(r.DD.options);
+        Assert.Equal(new[] { "320*240" }, r.DD.options.Select(o => o.text));
+        Assert.Equal("320*240", r.text.text);
         r.Act();
-        Assert.Equal("", r.text.text);
+        Assert.True(Screen.width == 320 && Screen.height == 240 && Screen.fullScreen);
     }
 
     [Fact]
