@@ -24,8 +24,8 @@ public class FonarikRukaStenaRight : MonoBehaviour
                 {
 
                     UprFon.OgrAMax = hit.distance;
-                    // Pushes x up to the hit distance and never lowers it here.
-                    if (Target.transform.localPosition.x < hit.distance)
+                    // Holds x at the hit distance when it reaches past it; a shorter x stays.
+                    if (Target.transform.localPosition.x > hit.distance)
                     {
                         Target.transform.localPosition = new Vector3(hit.distance, Target.transform.localPosition.y, Target.transform.localPosition.z);
                     }

@@ -189,12 +189,18 @@ public class FlashlightTests : Scene
         Assert.Equal((0.6f, 0.6f, -0.3f), (f.Target.localPosition.z, aim.Dlinna, aim.OgrAMin));
 
         f.FRSR.enabled = true;
-        f.FRSR.GO.position = new Vector3(-1, 0, 0.6f);
-        (wall.transform.position, wall.transform.localScale) = (new Vector3(0.4f, 0, 0.6f), new Vector3(0.2f, 4, 4));
+        f.FRSR.GO.position = new Vector3(0, 1.422f, 0.6f);
+        f.Target.localPosition = new Vector3(1.2f, 1.422f, 0.6f);
+        (wall.transform.position, wall.transform.localScale) = (new Vector3(0.95f, 0, 0.6f), new Vector3(0.2f, 4, 4));
         wall.gameObject.SetActive(true);
         Run(1);
-        Assert.Equal(1.3f, aim.OgrAMax, 3);
-        Assert.Equal(1.3f, f.Target.localPosition.x, 3);
+        Assert.Equal(0.85f, aim.OgrAMax, 3);
+        Assert.Equal(0.85f, f.Target.localPosition.x, 3);
+        (aim.enabled, aim.a) = (true, 0.2f);
+        Touch(1500, 800, TouchPhase.Began);
+        Touch(1530, 800);
+        Touch(1530, 800);
+        Assert.Equal(0.5f, f.Target.localPosition.x, 3);
         wall.gameObject.SetActive(false);
         Run(1);
         Assert.Equal(1.4f, aim.OgrAMax);
