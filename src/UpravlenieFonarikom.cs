@@ -18,6 +18,11 @@ public class UpravlenieFonarikom : MonoBehaviour {
 	void Update () {
         if(Input.touchCount == 1)
         {
+            // Act2 still holds last frame's several fingers: the finger left after the others lift
+            // keeps aiming if it is in the upper-right quarter.
+            if (Act2)
+                Act1 = Input.GetTouch(0).position.x > Screen.width / 2 && Input.GetTouch(0).position.y > Screen.height / 2;
+
             if (Input.GetTouch(0).phase == TouchPhase.Began)
             {
                 // A single touch starts aiming only if it begins in the upper-right quarter.
@@ -104,7 +109,7 @@ public class UpravlenieFonarikom : MonoBehaviour {
         else
         {
             // With no touch, Act1 is set back to true; while one finger stays down, the Began check
-            // above decides it for that touch.
+            // above, or the check after several fingers, decides it for that touch.
             Act2 = false;
             if (Input.touchCount == 0)
                 Act1 = true;

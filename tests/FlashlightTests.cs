@@ -168,6 +168,24 @@ public class FlashlightTests : Scene
     }
 
     [Fact]
+    public void Job17_TheAimingThumbKeepsAimingAfterTheJoystickThumbLifts()
+    {
+        var aim = Make<UpravlenieFonarikom>();
+        aim.Target = new GameObject().transform;
+        var stick = new Touch(TouchPhase.Stationary, 100, 100);
+        Touch(100, 100, TouchPhase.Began);
+        Touches(stick, new Touch(TouchPhase.Began, 1500, 800));
+        Touches(stick, new Touch(TouchPhase.Moved, 1490, 800));
+        Touches(stick, new Touch(TouchPhase.Moved, 1480, 800));
+        Assert.Equal(0.415f, aim.a, 3);
+        Touches(new Touch(TouchPhase.Ended, 100, 100), new Touch(TouchPhase.Moved, 1470, 800));
+        Touch(1460, 800);
+        Touch(1450, 800);
+        Assert.Equal(0.115f, aim.a, 3);
+        Assert.Equal(0.115f, aim.Target.localPosition.x, 3);
+    }
+
+    [Fact]
     public void Job17_WallsNearTheHandPullTheTargetInAndCapTheReach()
     {
         var f = Hand();

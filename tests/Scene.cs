@@ -32,9 +32,12 @@ public abstract class Scene
     protected static void Run(int frames, float deltaTime = 0.02f) => Engine.Frames(frames, deltaTime);
 
     /// <summary>One frame with a single touch.</summary>
-    protected static void Touch(TouchPhase phase, float x, float y)
+    protected static void Touch(TouchPhase phase, float x, float y) => Touches(new Touch(phase, x, y));
+
+    /// <summary>One frame with these touches down.</summary>
+    protected static void Touches(params Touch[] touches)
     {
-        Input.touches = new[] { new Touch(phase, x, y) };
+        Input.touches = touches;
         Engine.Frame();
     }
 }
