@@ -27,8 +27,10 @@ public class MoveMap : MonoBehaviour
     void Update () {
         
 
-        // Only single-finger drags pan the map; with two or more touches the last xxx/yyy delta
-        // keeps being applied below.
+        // Only single-finger drags pan the map: the xxx/yyy delta holds this frame's movement
+        // alone, so a resting finger, one in the slider strip or two fingers leave the map still.
+        xxx = 0;
+        yyy = 0;
         if (Input.touchCount == 1) { // user is touching the screen with a single touch
             if (Input.GetTouch(0).phase == TouchPhase.Began) { // check for the first touch
                

@@ -33,6 +33,8 @@ public class ScrollBar : MonoBehaviour
     }
     void Update()
     {
+        // xxx holds this frame's drag alone, so a resting finger does not keep the strip sliding.
+        xxx = 0;
         if (Input.touchCount == 1)
         {
             if (Input.GetTouch(0).phase == TouchPhase.Began)

@@ -138,6 +138,9 @@ public class InventoryTests : Scene
         Touch(TouchPhase.Began, 1000, 540);
         Touch(TouchPhase.Moved, 800, 540);
         Assert.Equal(-140, s.Scroll.transform.localPosition.x, 2);
+        Touch(TouchPhase.Stationary, 800, 540);
+        Touch(TouchPhase.Moved, 1800, 540);
+        Assert.Equal(-140, s.Scroll.transform.localPosition.x, 2);
         Touch(TouchPhase.Moved, 800, 540);
         Touch(TouchPhase.Ended, 800, 540);
         Run(60);

@@ -210,6 +210,8 @@ public class WorldTests : Scene
         Assert.Equal(new Vector3(30, 50, 40), map.Camera.transform.position);
         Touch(TouchPhase.Began, 500, 500);
         Touch(TouchPhase.Moved, 520, 480);
+        Touch(TouchPhase.Stationary, 520, 480);
+        Touch(TouchPhase.Moved, 1800, 480);
         Assert.Equal(new Vector3(50, 70, 400), map.Camera.transform.localPosition);
         Assert.Equal(new Vector3(400 / 150f, 1, 400 / 150f), map.Kursor.transform.localScale);
         Touch(TouchPhase.Moved, 600, 400);
