@@ -27,14 +27,14 @@ public class RandomMusic : MonoBehaviour
         Audio = gameObject.GetComponent<AudioSource>();
     }
     /// <summary>
-    /// Podschet counts the leading non-null clips, up to 10, and stops at the first null. S
-    /// therefore has to be at least 1 before a clip is picked.
+    /// Podschet counts the leading non-null clips, up to 10 or the list's end, and stops at the
+    /// first null. S therefore has to be at least 1 before a clip is picked.
     /// </summary>
     void Update()
     {
         if (Podschet == true) {
             S = 0;
-            for (int i = 0; i < 10; i++)
+            for (int i = 0; i < 10 && i < Music.Length; i++)
             {
                 if (Music[i] != null)
                 {

@@ -236,6 +236,15 @@ public class MenuTests : Scene
         Assert.True(source.volume < 0.6f);
         Run(200);
         Assert.Equal("c", source.lastPlayed.name);
+
+        // A playlist filling all ten slots, or a shorter one with no empty slot, plays too.
+        foreach (var clips in new[] { Enumerable.Range(0, 10).Select(i => Clip("f" + i)).ToArray(), new[] { Clip("s0"), Clip("s1") } })
+        {
+            m.Music = clips;
+            (m.Podschet, m.Igraet) = (true, false);
+            Run(2);
+            Assert.Contains(source.lastPlayed, clips);
+        }
     }
 
     [Fact]
