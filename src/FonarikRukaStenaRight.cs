@@ -17,7 +17,7 @@ public class FonarikRukaStenaRight : MonoBehaviour
         Vector3 forward = Target.position - GO.position;        
         ray = new Ray(GO.position, forward);            
 
-        // Only hits under 1.4 count, which matches the 1.4 cap used when the ray is clear.
+        // Only hits under 1.4 count; a farther one gives the 1.4 cap used when the ray is clear.
         if (Physics.Raycast(ray, out hit, 2))       
             {          
                 if (hit.distance < 1.4f)
@@ -30,6 +30,8 @@ public class FonarikRukaStenaRight : MonoBehaviour
                         Target.transform.localPosition = new Vector3(hit.distance, Target.transform.localPosition.y, Target.transform.localPosition.z);
                     }
                 }
+                else
+                    UprFon.OgrAMax = 1.4f;
             
             }
             else

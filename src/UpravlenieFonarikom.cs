@@ -30,6 +30,7 @@ public class UpravlenieFonarikom : MonoBehaviour {
                 {
                     x = Input.GetTouch(0).position.x;
                     y = Input.GetTouch(0).position.y;
+                    z = t = 0;
                     Act1 = true;
                 }
                 else
@@ -41,9 +42,9 @@ public class UpravlenieFonarikom : MonoBehaviour {
                 if (Input.GetTouch(0).position.x > Screen.width / 2)
                     if (Input.GetTouch(0).position.y > Screen.height / 2)
                     {
-                        // z and t hold the previous frame's movement in pixels, so the light
-                        // follows one frame behind. For example, a 100-pixel step left changes a
-                        // by 1.
+                        // z and t hold the previous frame's movement in pixels, none on a new touch,
+                        // so the light follows one frame behind. For example, a 100-pixel step left
+                        // changes a by 1.
                         a -= z / 100;
                         b -= t / 100;
                         a = Mathf.Clamp(a, OgrAMin, OgrAMax);
@@ -79,6 +80,7 @@ public class UpravlenieFonarikom : MonoBehaviour {
                     {
                         x = Input.GetTouch(g).position.x;
                         y = Input.GetTouch(g).position.y;
+                        z = t = 0;
                     }
                     else
                         Act2 = false;

@@ -99,9 +99,9 @@ public class VklVyklFonarik : MonoBehaviour {
 
     public IEnumerator Star()
     {
-        // Adds 0.01 about every 0.01 s until the stored level is reached. For example, 0.5 takes
-        // about 50 steps.
-        Bat.Energy += 0.01f;
+        // Adds 0.01 about every 0.01 s until the stored level is reached, never past it. For
+        // example, 0.5 takes about 50 steps.
+        Bat.Energy += Mathf.Clamp(x - Bat.Energy, 0, 0.01f);
         yield return new WaitForSeconds(0.01f);
 
         if(Bat.Energy < x)
