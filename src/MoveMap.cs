@@ -46,9 +46,10 @@ public class MoveMap : MonoBehaviour
                 else
                 {
                     // A touch that begins in the slider strip pins the start point to the strip
-                    // edge, so a later drag measures its delta from there.
+                    // edge at the touch's height, so a later drag measures its delta from there.
                     x = Screen.width-(Screen.width / 7);
                     xx = x;
+                    yy = Input.GetTouch(0).position.y;
                 }
             } else if (Input.GetTouch(0).phase == TouchPhase.Moved) { // check for the finger being moved
                 

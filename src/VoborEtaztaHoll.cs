@@ -23,7 +23,7 @@ public class VoborEtaztaHoll : MonoBehaviour
             MapDown.GetComponent<ScriptMap>().Player = Player;
 
         }
-        else if(Player.transform.position.y > 1 && Player.transform.position.y < 7f)
+        else if(Player.transform.position.y >= 1 && Player.transform.position.y <= 7f)
         {
             Player = GameObject.FindGameObjectWithTag("Player");
             Player.GetComponent<VkljuchenieKarty>().Map = MapUp;
