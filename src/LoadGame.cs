@@ -85,7 +85,7 @@ public class LoadGame : MonoBehaviour
                 // by Oty–Doy area at height 10.
                 if(PlayerPrefs.GetInt(Name[i])==2)
                 {
-                Instantiate(Object[i],new Vector3(Random.Range(Otx, Dox), 10.0f, Random.Range(Oty, Doy)), new Quaternion(0,0,0,0));                   
+                Instantiate(Object[i],new Vector3(Random.Range(Otx, Dox), 10.0f, Random.Range(Oty, Doy)), Quaternion.identity);                   
                 Skolko = Skolko + 1;
                 // Skolko starts at its current value and goes up by one for each item spawned.
                 PlayerPrefs.SetInt("Skolko", Skolko);
