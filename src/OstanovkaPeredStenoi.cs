@@ -62,9 +62,9 @@ public class OstanovkaPeredStenoi : MonoBehaviour
             if(Razg)
             {
                 SpeedStarta = SpeedStarta - Time.deltaTime;
-                // Razgon = 1 − SpeedStarta; with mX 0.8 it starts at 0.2 and rises until it
-                // reaches 0.8.
-                Razgon = 1 - SpeedStarta;
+                // Razgon = 1 − SpeedStarta, never above the speed the stick sets (its larger axis);
+                // with mX 0.8 it starts at 0.2 and rises until it reaches 0.8.
+                Razgon = Mathf.Min(1 - SpeedStarta, Mathf.Max(Joy.GetComponent<Joystick>().mXX, Joy.GetComponent<Joystick>().mYY));
 
                 _animator.SetFloat("speed", Razgon);
 

@@ -112,7 +112,7 @@ public class MovementTests : Scene
         var o = Make<OstanovkaPeredStenoi>();
         (o._animator, o.Joy) = (Make<Animator>(), Make<Joystick>());
         o.Joy.gameObject.SetActive(false);
-        o.Joy.mX = 0.8f;
+        (o.Joy.mX, o.Joy.mXX) = (0.8f, 0.8f);
         o._animator.SetFloat("speed", 1);
         return o;
     }
