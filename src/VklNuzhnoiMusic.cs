@@ -9,12 +9,12 @@ public class VklNuzhnoiMusic : MonoBehaviour {
 	void Awake () {
         Camera = GameObject.FindGameObjectWithTag("MainCamera");
         Music = Camera.GetComponent<RandomMusic>();
-        // Swaps the track list only when the first clip differs, which assumes 10 clips on both
-        // sides.
+        // Swaps the track list only when the first clip differs, copying up to 10 slots that
+        // both lists hold.
         if (Music.Music[0] != AudioClip[0])
             if (Music.Music[0] == null)
             {
-                for(int a = 0; a < 10; a++)
+                for(int a = 0; a < 10 && a < Music.Music.Length && a < AudioClip.Length; a++)
                 {
                     Music.Music[a] = AudioClip[a];
                 }
@@ -23,7 +23,7 @@ public class VklNuzhnoiMusic : MonoBehaviour {
             {
                 // If the list already held music, playback is switched. This is called once per
                 // copied slot.
-                for (int a = 0; a < 10; a++)
+                for (int a = 0; a < 10 && a < Music.Music.Length && a < AudioClip.Length; a++)
                 {
                     Music.Music[a] = AudioClip[a];
                     Music.StartSmena();

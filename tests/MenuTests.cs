@@ -245,6 +245,10 @@ public class MenuTests : Scene
             Run(2);
             Assert.Contains(source.lastPlayed, clips);
         }
+        var shortList = Make<VklNuzhnoiMusic>();
+        shortList.AudioClip = new[] { Clip("t0"), Clip("t1") };
+        Run(1);
+        Assert.Equal(shortList.AudioClip, m.Music);
     }
 
     [Fact]
