@@ -64,7 +64,7 @@ public class OstanovkaPeredStenoi : MonoBehaviour
                 SpeedStarta = SpeedStarta - Time.deltaTime;
                 // Razgon = 1 − SpeedStarta, never above the speed the stick sets (its larger axis);
                 // with mX 0.8 it starts at 0.2 and rises until it reaches 0.8.
-                Razgon = Mathf.Min(1 - SpeedStarta, Mathf.Max(Joy.GetComponent<Joystick>().mXX, Joy.GetComponent<Joystick>().mYY));
+                Razgon = Mathf.Min(1 - SpeedStarta, Mathf.Max(Joy.mXX, Joy.mYY));
 
                 _animator.SetFloat("speed", Razgon);
 
