@@ -236,19 +236,6 @@ public class MenuTests : Scene
         Assert.True(source.volume < 0.6f);
         Run(200);
         Assert.Equal("c", source.lastPlayed.name);
-
-        // A playlist filling all ten slots, or a shorter one with no empty slot, plays too.
-        foreach (var clips in new[] { Enumerable.Range(0, 10).Select(i => Clip("f" + i)).ToArray(), new[] { Clip("s0"), Clip("s1") } })
-        {
-            m.Music = clips;
-            (m.Podschet, m.Igraet) = (true, false);
-            Run(2);
-            Assert.Contains(source.lastPlayed, clips);
-        }
-        var shortList = Make<VklNuzhnoiMusic>();
-        shortList.AudioClip = new[] { Clip("t0"), Clip("t1") };
-        Run(1);
-        Assert.Equal(shortList.AudioClip, m.Music);
     }
 
     [Fact]
@@ -262,6 +249,16 @@ public class MenuTests : Scene
         var full = Music(Enumerable.Range(0, 10).Select(i => Clip("t" + i, 1)).ToArray());
         Run(3);
         Assert.NotNull(full.GetComponent<AudioSource>().lastPlayed);
+
+        // A list shorter than ten with no empty slot plays, and a level's list of that length swaps in.
+        full.Music = new[] { Clip("s0"), Clip("s1") };
+        (full.Podschet, full.Igraet) = (true, false);
+        Run(2);
+        Assert.Contains(full.GetComponent<AudioSource>().lastPlayed, full.Music);
+        var shortList = Make<VklNuzhnoiMusic>();
+        shortList.AudioClip = new[] { Clip("t0"), Clip("t1") };
+        Run(1);
+        Assert.Equal(shortList.AudioClip, full.Music);
     }
 
     [Fact]
