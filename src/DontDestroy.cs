@@ -4,7 +4,7 @@ public class DontDestroy  : MonoBehaviour {
     private void Awake()
     {
         // Keeps this object alive across scene loads such as the door transitions.
-        DontDestroyOnLoad(transform.gameObject);
+        DontDestroyOnLoad(gameObject);
     }
 
 }

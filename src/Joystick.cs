@@ -46,8 +46,8 @@ public class Joystick : MonoBehaviour, IPointerDownHandler, IDragHandler, IPoint
 
     void Start()
     {
-        _joystick = _joy.GetComponent<Image>().rectTransform;
-        _joystickBacking = _joyBacking.GetComponent<Image>().rectTransform;
+        _joystick = _joy.rectTransform;
+        _joystickBacking = _joyBacking.rectTransform;
     }
 
 

@@ -54,7 +54,7 @@ public class OstanovkaPeredStenoi : MonoBehaviour
             {
                 // The restart uses the joystick's forward value, so the ramp targets the current
                 // stick input.
-                SpeedStarta = Joy.GetComponent<Joystick>().mX;
+                SpeedStarta = Joy.mX;
                 Razg = true;
             }
             Stena = false;
@@ -68,7 +68,7 @@ public class OstanovkaPeredStenoi : MonoBehaviour
 
                 _animator.SetFloat("speed", Razgon);
 
-                if(Razgon>=Joy.GetComponent<Joystick>().mX)
+                if(Razgon>=Joy.mX)
                 {
                      Razg = false;
                 }
