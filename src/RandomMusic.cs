@@ -12,8 +12,8 @@ public class RandomMusic : MonoBehaviour
     public float DlinnaTrecka;
     public bool Igraet;
     public float Gromkost;
-    float x = 1;
-    int S;
+    float Ostatok = 1;
+    int SkolkoTreckov;
     public Slider slider;
     /// <summary>
     /// Saves the current volume, then fades the track out through Smena.
@@ -28,17 +28,17 @@ public class RandomMusic : MonoBehaviour
     }
     /// <summary>
     /// Podschet counts the leading non-null clips, up to 10 or the list's end, and stops at the
-    /// first null. S therefore has to be at least 1 before a clip is picked.
+    /// first null. SkolkoTreckov therefore has to be at least 1 before a clip is picked.
     /// </summary>
     void Update()
     {
         if (Podschet == true) {
-            S = 0;
+            SkolkoTreckov = 0;
             for (int i = 0; i < 10 && i < Music.Length; i++)
             {
                 if (Music[i] != null)
                 {
-                    S +=1;
+                    SkolkoTreckov +=1;
                 }
                 else
                 {
@@ -49,9 +49,9 @@ public class RandomMusic : MonoBehaviour
         }
         else {
             if(Igraet == false) {
-                // Random.Range with int bounds excludes the upper bound, so any of the S counted
-                // clips can be chosen.
-                Audio.clip = Music[Random.Range(0, S)];
+                // Random.Range with int bounds excludes the upper bound, so any of the SkolkoTreckov
+                // counted clips can be chosen.
+                Audio.clip = Music[Random.Range(0, SkolkoTreckov)];
                 DlinnaTrecka = Audio.clip.length;
                 Audio.volume = slider.value;
                 Audio.Play();
@@ -76,8 +76,8 @@ public class RandomMusic : MonoBehaviour
     /// Setting DlinnaTrecka to 0 at the end makes Update start the next track.
     /// </summary>
     public IEnumerator Smena() {
-        if (x > 0){
-            x -= 0.001f;
+        if (Ostatok > 0){
+            Ostatok -= 0.001f;
             Audio.volume -= 0.001f;
             yield return new WaitForSeconds(0.03f);
             StartSmena();
@@ -85,7 +85,7 @@ public class RandomMusic : MonoBehaviour
         else {
             yield return new WaitForSeconds(0.1f);
             DlinnaTrecka = 0;
-            x = 1;
+            Ostatok = 1;
         }
     }
 }

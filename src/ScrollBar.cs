@@ -22,7 +22,7 @@ public class ScrollBar : MonoBehaviour
     public GameObject[] Object;
     public GameObject Uvel;
     public Image ImageUvel;
-    float d;
+    float ScrollX;
     float Times = 0.3f;
     public void StartAct() {
         StartCoroutine(Act());
@@ -126,14 +126,14 @@ public class ScrollBar : MonoBehaviour
         if (c == true) {
             for (int i = 0; i < 20; i++)
             {
-                d = Scroll.transform.localPosition.x;
-                if (d <= 0)
+                ScrollX = Scroll.transform.localPosition.x;
+                if (ScrollX <= 0)
                 {
                     if (Object[i] != null)
                     {
-                        if (Object[i].transform.localPosition.x + 100 > -d)
+                        if (Object[i].transform.localPosition.x + 100 > -ScrollX)
                         {
-                            if (Object[i].transform.localPosition.x - 100 < -d)
+                            if (Object[i].transform.localPosition.x - 100 < -ScrollX)
                             {
                                 Uvel = Object[i];
                                 c = false;
@@ -142,13 +142,13 @@ public class ScrollBar : MonoBehaviour
                         }
                     }
                 }
-                else if(d > 0)
+                else if(ScrollX > 0)
                 {
                     if (Object[i] != null)
                     {
-                        if (Object[i].transform.localPosition.x + 100 > -d)
+                        if (Object[i].transform.localPosition.x + 100 > -ScrollX)
                         {
-                            if (Object[i].transform.localPosition.x - 100 < -d)
+                            if (Object[i].transform.localPosition.x - 100 < -ScrollX)
                             {
                                 Uvel = Object[i];
                                 c = false;

@@ -6,7 +6,7 @@ public class TriggerDoorRoomSave : MonoBehaviour {
     public GameObject Text;
     int Skolko = 0;
     GameObject Player;
-    PodborItems Items;
+    PodborItems Podbor;
     public bool Krovat = false;
 
     void OnTriggerEnter(Collider other)
@@ -20,13 +20,13 @@ public class TriggerDoorRoomSave : MonoBehaviour {
                 if (other.tag == "Player")
                 {
                     Player = GameObject.FindGameObjectWithTag("Player");
-                    Items = Player.GetComponent<PodborItems>();
+                    Podbor = Player.GetComponent<PodborItems>();
 
                     // Counts the first 20 slots whose object name differs from "Items1". This
                     // assumes Items has at least 20 entries.
                     for(int a = 0; a < 20; a++)
                     {
-                        if (Items.Items[a].name != "Items1")
+                        if (Podbor.Items[a].name != "Items1")
                             Skolko++;
                     }
                    

@@ -8,7 +8,7 @@ public class VklFonExit : MonoBehaviour {
     public GameObject Buttons;
     public GameObject Scroll;
     public Image img;
-    byte x = 0;
+    byte Alfa = 0;
 
     public void StartStar()
     {
@@ -33,16 +33,16 @@ public class VklFonExit : MonoBehaviour {
     /// </summary>
     public IEnumerator Star()
     {
-        if(x < 200)
+        if(Alfa < 200)
         {
-            x += 3;
-            img.color = new Color32(35, 35, 35, x);
+            Alfa += 3;
+            img.color = new Color32(35, 35, 35, Alfa);
             yield return new WaitForSeconds(0.001f);
             StartStar();
         }
         else
         {
-            x = 0;
+            Alfa = 0;
             StopCoroutine(Star());
         }
     }

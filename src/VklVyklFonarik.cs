@@ -6,7 +6,7 @@ public class VklVyklFonarik : MonoBehaviour {
 
     public GameObject Fonarik;
     public Batarejki Bat;
-    float x;
+    float Zarjad;
     public GameObject Fonarik1, Fonarik2, Fonarik3;
     public FonarikVRuke FonarikVRuk;
     public float timeFonarikVRuku = 0.5f;
@@ -67,8 +67,8 @@ public class VklVyklFonarik : MonoBehaviour {
             if (Fonarik.activeInHierarchy == false)
             {
                 // Stores the current energy and restarts from 0 so the light fades back up to it.
-                // The button is locked during the fade so it cannot reset x.
-                x = Bat.Energy;
+                // The button is locked during the fade so it cannot reset Zarjad.
+                Zarjad = Bat.Energy;
                 Bat.Energy = 0;
                 Fonarik1.GetComponent<Light>().intensity = 0;
                 Fonarik2.GetComponent<Light>().intensity = 0;
@@ -86,7 +86,7 @@ public class VklVyklFonarik : MonoBehaviour {
     {
         if (Fonarik.activeInHierarchy == false)
         {
-            x = Bat.Energy;
+            Zarjad = Bat.Energy;
             Bat.Energy = 0;
             Fonarik1.GetComponent<Light>().intensity = 0;
             Fonarik2.GetComponent<Light>().intensity = 0;
@@ -101,10 +101,10 @@ public class VklVyklFonarik : MonoBehaviour {
     {
         // Adds 0.01 about every 0.01 s until the stored level is reached, never past it. For
         // example, 0.5 takes about 50 steps.
-        Bat.Energy += Mathf.Clamp(x - Bat.Energy, 0, 0.01f);
+        Bat.Energy += Mathf.Clamp(Zarjad - Bat.Energy, 0, 0.01f);
         yield return new WaitForSeconds(0.01f);
 
-        if(Bat.Energy < x)
+        if(Bat.Energy < Zarjad)
         {
             StartStar();
         }
