@@ -13,17 +13,16 @@ public class ParentForObject : MonoBehaviour
     public Transform ParentTwo;
     public bool Oruzhie = true;
 
-    private float x;    
+    private float Masshtab;    
 
     void Start()
     {
         if (Oruzhie)
         {
-            x = Screen.currentResolution.width;
-            // x = 960 / width, so dividing the scale by x scales it by width / 960; a width of
+            // Dividing the scale by Masshtab = 960 / width scales it by width / 960; a width of
             // 1920 doubles it.
-            x = 960 / x;           
-            gameObject.transform.localScale = new Vector2(gameObject.transform.localScale.x / x, gameObject.transform.localScale.y / x);
+            Masshtab = 960f / Screen.currentResolution.width;
+            gameObject.transform.localScale = new Vector2(gameObject.transform.localScale.x / Masshtab, gameObject.transform.localScale.y / Masshtab);
             Obj.transform.parent = Parent.transform;
             // The objects are put at the centre of their new parents.
             Obj.transform.localPosition = new Vector2(0, 0);
@@ -34,9 +33,8 @@ public class ParentForObject : MonoBehaviour
         }
         else
         {
-            x = Screen.currentResolution.width;
-            x = 960 / x;
-            gameObject.transform.localScale = new Vector2(gameObject.transform.localScale.x / x, gameObject.transform.localScale.y / x);            
+            Masshtab = 960f / Screen.currentResolution.width;
+            gameObject.transform.localScale = new Vector2(gameObject.transform.localScale.x / Masshtab, gameObject.transform.localScale.y / Masshtab);            
             ObjTwo.transform.parent = ParentTwo.transform;
             ObjTwo.transform.localPosition = new Vector2(0, 0);
         }
