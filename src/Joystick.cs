@@ -100,14 +100,12 @@ public class Joystick : MonoBehaviour, IPointerDownHandler, IDragHandler, IPoint
                 {
                     d = PointRotation.eulerAngles.y;
                 }
-                Transform direction = Root.transform;
                 // For forward drags yaw = mY·90 − mX·mY·45 + d; full forward-right (1,1) gives d +
                 // 45.
                 Quaternion rotasi = Quaternion.Euler(0, mY * 90 - mX * mY / 2 * 90 + d, 0);
                  Root.transform.rotation = rotasi;
-                // direction is Root's own transform, so this lerp starts from the rotation just
-                // set and the turn takes effect at once.
-                direction.rotation = Quaternion.Lerp(direction.rotation, rotasi, 0.08f);
+                // This lerp starts from the rotation just set, so the turn takes effect at once.
+                Root.transform.rotation = Quaternion.Lerp(Root.transform.rotation, rotasi, 0.08f);
             }
             else
             if(mX < 0)
@@ -116,12 +114,11 @@ public class Joystick : MonoBehaviour, IPointerDownHandler, IDragHandler, IPoint
                 {
                     d = PointRotation.eulerAngles.y;
                 }
-                Transform direction = Root.transform;
                 // Backward drags mirror round 180; full back-right (−1,1) gives 180 − (90 − 45 −
                 // d) = 135 + d.
                 Quaternion rotasi = Quaternion.Euler(0, 180 - ((mY * 90) + mX * mY / 2 * 90 - d), 0);
                  Root.transform.rotation = rotasi;
-                direction.rotation = Quaternion.Lerp(direction.rotation, rotasi, 0.08f);
+                Root.transform.rotation = Quaternion.Lerp(Root.transform.rotation, rotasi, 0.08f);
             }
     }
 

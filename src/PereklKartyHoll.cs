@@ -15,6 +15,6 @@ public class PereklKartyHoll : MonoBehaviour
         
         Player = GameObject.FindGameObjectWithTag("Player");
         Player.GetComponent<VkljuchenieKarty>().Map = map;
-        map.GetComponent<ScriptMap>().Player = GameObject.FindGameObjectWithTag("Player");
+        map.GetComponent<ScriptMap>().Player = Player;
     }
 }

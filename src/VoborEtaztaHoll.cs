@@ -18,21 +18,18 @@ public class VoborEtaztaHoll : MonoBehaviour
 
         if (Player.transform.position.y<1)
         {
-            Player = GameObject.FindGameObjectWithTag("Player");
             Player.GetComponent<VkljuchenieKarty>().Map = MapDown;
             MapDown.GetComponent<ScriptMap>().Player = Player;
 
         }
         else if(Player.transform.position.y >= 1 && Player.transform.position.y <= 7f)
         {
-            Player = GameObject.FindGameObjectWithTag("Player");
             Player.GetComponent<VkljuchenieKarty>().Map = MapUp;
             MapUp.GetComponent<ScriptMap>().Player = Player;
 
         }
         else if(Player.transform.position.y > 7f)
         {
-            Player = GameObject.FindGameObjectWithTag("Player");
             Player.GetComponent<VkljuchenieKarty>().Map = Map3Etazh;
             Map3Etazh.GetComponent<ScriptMap>().Player = Player;
         }
